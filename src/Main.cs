@@ -23,7 +23,7 @@ namespace Calendar
                     if (Regex.IsMatch( args[0] , "^[abcdefghijkl]+$")) {
                         arg_opt = (string)args[0];
                         if (args.Length>1) {
-                            if (Regex.IsMatch( args[1] , "^\\d{8}$")) {
+                            if (Regex.IsMatch( args[1] , "^[0-9]{8}$")) {
                                 arg_date = (string)args[1];
                             } 
                             else {
@@ -32,7 +32,7 @@ namespace Calendar
                             }
                         }
                     } 
-                    else if (Regex.IsMatch( args[0] , "^\\d{8}$")) {
+                    else if (Regex.IsMatch( args[0] , "^[0-9]{8}$")) {
                         // A lone date must be the only argument; a date followed by anything is
                         // rejected.
                         if (args.Length>1) {

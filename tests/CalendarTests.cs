@@ -65,6 +65,7 @@ namespace Calendar.Tests
         [InlineData("xyz")]
         [InlineData("a", "2023")]
         [InlineData("20230101", "a")]
+        [InlineData("２０２３０３２１")]      // full-width digits
         public void BadArgumentsPrintError(params string[] args)
         {
             Assert.Equal(ArgError + Environment.NewLine, Run(args));
