@@ -30,10 +30,11 @@ namespace Calendar {
             // if the date has been specified, parse the date
             // if the date has not specified, current datetime is set
             if (arg.arg_date == null) {
-                // Now is read three times, so a run across midnight can mix parts of two dates.
-                year = System.DateTime.Now.Year;
-                month = System.DateTime.Now.Month;
-                day = System.DateTime.Now.Day; ;
+                // Now is read once, so a run across midnight cannot mix parts of two dates.
+                System.DateTime now = System.DateTime.Now;
+                year = now.Year;
+                month = now.Month;
+                day = now.Day; ;
             } else {
                 // Assumes the date argument is at least eight digits in YYYYMMDD form; a shorter
                 // or non-numeric string makes Substring or Parse throw here.
