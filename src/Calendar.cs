@@ -31,10 +31,10 @@ namespace Calendar {
             // if the date has not specified, current datetime is set
             if (arg.arg_date == null) {
                 // Now is read once, so a run across midnight cannot mix parts of two dates.
-                System.DateTime now = System.DateTime.Now;
+                DateTime now = DateTime.Now;
                 year = now.Year;
                 month = now.Month;
-                day = now.Day; ;
+                day = now.Day;
             } else {
                 // Assumes the date argument is at least eight digits in YYYYMMDD form; a shorter
                 // or non-numeric string makes Substring or Parse throw here.

@@ -21,10 +21,10 @@ namespace Calendar
                     // The word may use only the letters a to l, so a date-shaped first argument
                     // falls through to the next branch.
                     if (Regex.IsMatch( args[0] , "^[abcdefghijkl]+$")) {
-                        arg_opt = (string)args[0];
+                        arg_opt = args[0];
                         if (args.Length>1) {
                             if (Regex.IsMatch( args[1] , "^[0-9]{8}$")) {
-                                arg_date = (string)args[1];
+                                arg_date = args[1];
                             } 
                             else {
                                 err_msg = "引数指定 : [ 半角英字 ( abcdefghijkl ) ] [ 半角数字(８桁) ] ";
@@ -39,7 +39,7 @@ namespace Calendar
                             err_msg = "引数指定 : [ 半角英字 ( abcdefghijkl ) ] [ 半角数字(８桁) ] ";
                             return;
                         }
-                        arg_date = (string)args[0];
+                        arg_date = args[0];
                     } 
                     else {
                         err_msg = "引数指定 : [ 半角英字 ( abcdefghijkl ) ] [ 半角数字(８桁) ] ";
