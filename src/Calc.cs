@@ -146,8 +146,8 @@ namespace Calendar {
 			int[] ary_chk_wk;	// [0]月,[1]日,[2]祝日識別,[3]jd,[4]曜日
 			// Each list holds int[5] rows laid out as in ary_chk_wk: month, day, holiday id, day
 			// number, weekday.
-			System.Collections.ArrayList list_usu = new ArrayList();	// 国民の休日リスト
-			System.Collections.ArrayList list_get_usu = new ArrayList();	// 振替休日リスト
+			System.Collections.ArrayList list_kyujitsu = new ArrayList();	// 国民の休日リスト
+			System.Collections.ArrayList list_furikae = new ArrayList();	// 振替休日リスト
 			System.Collections.ArrayList list_kokumin = new ArrayList();	// 基本休日リスト
 
 			try {
@@ -257,16 +257,16 @@ namespace Calendar {
 						// are compared, so both neighbours must be base holidays.
 						ary_chk_wk = new int[5] { jd_to_ymdt(wk)[1], jd_to_ymdt(wk)[2], 90, (int)(wk), yobi_wk };
 						//休日リストに追加 90=国民の休日
-						list_usu.Add(ary_chk_wk);
+						list_kyujitsu.Add(ary_chk_wk);
 					}
 				}
 				// Copied into a rectangular array so Array.Copy below can splice the three groups
 				// together.
-				int[,] ary_holiday_usu = new int[list_usu.Count, 5];
-				for (ii = 0; ii < list_usu.Count; ii++) {
-					int[] temp = list_usu[ii] as int[];
+				int[,] ary_holiday_kyujitsu = new int[list_kyujitsu.Count, 5];
+				for (ii = 0; ii < list_kyujitsu.Count; ii++) {
+					int[] temp = list_kyujitsu[ii] as int[];
 					for (jj = 0; jj < temp.Length; jj++) {
-						ary_holiday_usu[ii, jj] = temp[jj];
+						ary_holiday_kyujitsu[ii, jj] = temp[jj];
 					}
 				}
 				//------------------------------------------------------------
@@ -285,7 +285,7 @@ namespace Calendar {
 						if (ii == ary_holiday_kokumin.GetLength(0) - 1) {//月,日,振替,jd,曜日(0)
 							ary_chk_wk = new int[5] { jd_to_ymdt(wk_ans)[1], jd_to_ymdt(wk_ans)[2], 91, (int)(wk_ans), yobi_wk };
 							//休日リストに追加=振替休日
-							list_get_usu.Add(ary_chk_wk);
+							list_furikae.Add(ary_chk_wk);
 						}
 						else {
 							kk = 0;
@@ -307,48 +307,48 @@ namespace Calendar {
 										kk = 1;
 										ary_chk_wk = new int[5] { jd_to_ymdt(wk_ans)[1], jd_to_ymdt(wk_ans)[2], 91, (int)(wk_ans), yobi_wk };
 										//休日リストに追加=振替休日
-										list_get_usu.Add(ary_chk_wk);
+										list_furikae.Add(ary_chk_wk);
 									}
 								}
 							}
 						}
 					}
 				}
-				int[,] ary_holiday_get_usu = new int[list_get_usu.Count, 5];
-				for (ii = 0; ii < list_get_usu.Count; ii++) {
-					int[] temp = list_get_usu[ii] as int[];
+				int[,] ary_holiday_furikae = new int[list_furikae.Count, 5];
+				for (ii = 0; ii < list_furikae.Count; ii++) {
+					int[] temp = list_furikae[ii] as int[];
 					for (jj = 0; jj < temp.Length; jj++) {
-						ary_holiday_get_usu[ii, jj] = temp[jj];
+						ary_holiday_furikae[ii, jj] = temp[jj];
 					}
 				}
 				//------------------------------------------------------------
 				// 入力値と結ぶつくか(月日から判断)
 				//------------------------------------------------------------
-				int allcnt = ary_holiday_kokumin.GetLength(0) + ary_holiday_usu.GetLength(0) + ary_holiday_get_usu.GetLength(0);
+				int allcnt = ary_holiday_kokumin.GetLength(0) + ary_holiday_kyujitsu.GetLength(0) + ary_holiday_furikae.GetLength(0);
 				// Base holidays come first, so the first-match search below prefers a base holiday
 				// over ids 90 and 91 on the same date.
 				int[,] ary_holiday_all = new int[allcnt, 5];
 				// For an int[,] Length counts every element (rows times 5), so these are correct
 				// flat offsets for row-major copying.
 				System.Array.Copy(ary_holiday_kokumin, ary_holiday_all, ary_holiday_kokumin.Length);
-				System.Array.Copy(ary_holiday_usu, 0, ary_holiday_all, ary_holiday_kokumin.Length, ary_holiday_usu.Length);
-				System.Array.Copy(ary_holiday_get_usu, 0, ary_holiday_all, ary_holiday_kokumin.Length + ary_holiday_usu.Length, ary_holiday_get_usu.Length);
+				System.Array.Copy(ary_holiday_kyujitsu, 0, ary_holiday_all, ary_holiday_kokumin.Length, ary_holiday_kyujitsu.Length);
+				System.Array.Copy(ary_holiday_furikae, 0, ary_holiday_all, ary_holiday_kokumin.Length + ary_holiday_kyujitsu.Length, ary_holiday_furikae.Length);
 
 				// マッチングしたかどうか
-				int er = 99;
+				int holiday_id = 99;
 				for (kk = 0; kk < ary_holiday_all.GetLength(0); kk++) {
 					if (ary_holiday_all[kk, 0] == gc_month && ary_holiday_all[kk, 1] == gc_day) {
 						// Holds the holiday id, not a row index; the loop below maps it back to a
 						// name.
-						er = ary_holiday_all[kk, 2];
+						holiday_id = ary_holiday_all[kk, 2];
 						break;
 					}
 				}
 				// 99 means no date matched; str_holiday then stays null.
-				if (er != 99) {
+				if (holiday_id != 99) {
 					// 番号からマスタ検索
 					for (jj = 0; jj < ary_holiday.Length; jj++) {
-						if (ary_holiday_val[jj, 0] == er) {
+						if (ary_holiday_val[jj, 0] == holiday_id) {
 							str_holiday = ary_holiday[jj];
 						}
 					}
