@@ -69,7 +69,7 @@ namespace Calendar {
 											"立秋", "処暑", "白露", "秋分", "寒露", "霜降", "立冬", "小雪",
 											"大雪", "冬至", "小寒", "大寒", "立春", "雨水", "啓蟄" };
 
-		// 雑節
+		// 節句
 		int[,] ary_sekku_val = new int[,] { { 1, 7 }, { 3, 3 }, { 5, 5 }, { 7, 7 }, { 9, 9} };
 		/// <summary>
 		/// Index-aligned with ary_sekku_val; get_sekku uses 9 as "no match", so this list must stay
@@ -369,9 +369,7 @@ namespace Calendar {
 			try {
 				// 干支文字作成
 				for (int ii = 0; ii < 60; ii++) {
-					int temp_paterun_kan = ii % 10;
-					int temp_paterun_shi = ii % 12;
-					strKanshi[ii] = ary_kan[temp_paterun_kan] + ary_shi[temp_paterun_shi];
+					strKanshi[ii] = ary_kan[ii % 10] + ary_shi[ii % 12];
 				}
 				// ユリウス日から干支番号算出
 				kanshiNo = (int)(Math.Floor((dbl_jd - 10) % 60));
@@ -724,8 +722,6 @@ namespace Calendar {
 		public void get_sekku() {
 			int kbn1 = 9;	//区切
 			try {
-
-				kbn1 = 9;
 				for (int ii = 0; ii < ary_sekku_val.GetLength(0); ii++) {
 					if (ary_sekku_val[ii, 0] == gc_month && ary_sekku_val[ii, 1] == gc_day) {
 						kbn1 = ii;
