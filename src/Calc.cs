@@ -407,11 +407,8 @@ namespace Calendar {
 
 				// 旧暦情報を求める oc_arrary[0]年,[1]閏月, [2]月,[3]日
 				int_oc = calc_oc(dbl_jd);
-				int ok_no;
-				// 月と日から六曜を求める
-				ok_no = calc_rokuyo(int_oc[2], int_oc[3]);
-				// 六曜文字セット
-				str_rokuyo = ary_rokuyo[ok_no];
+				// 月と日から六曜を求め,六曜文字をセット
+				str_rokuyo = ary_rokuyo[calc_rokuyo(int_oc[2], int_oc[3])];
 			}
 			catch (System.Exception e) {
 				Console.WriteLine("[例外発生]");
@@ -837,8 +834,6 @@ namespace Calendar {
 		//二十四節気の算出
 		private int calc_sekki24(double jd) {
 			try {
-				int ok;	// 二十四節気(15度刻み)
-
 				// 二十四節気
 				//日数を分解(2つ)
 				double jd_before = Math.Floor(jd);	// 日
@@ -850,7 +845,7 @@ namespace Calendar {
 				double kii = (jd_before2 + 0.5) / 36525;			// 36525日=1ユリウス世紀
 				kii += (jd_before - 2451545) / 36525;
 				// 引数：2000年から経過したユリウス世紀数
-				double Sun2 = get_longitude_sun(kii);	// 太陽黄経
+				double Sun1 = get_longitude_sun(kii);	// 太陽黄経
 														//jdを1日だけ進めて同様に計算。
 														//日数を分解(2つ)
 				jd += 1;
@@ -861,19 +856,18 @@ namespace Calendar {
 				kii = (jd_before2 + 0.5) / 36525;			// 36525日=1ユリウス世紀
 				kii += (jd_before - 2451545) / 36525;
 				// 引数：2000年から経過したユリウス世紀数
-				double Sun1 = get_longitude_sun(kii);	// 太陽黄経
+				double Sun2 = get_longitude_sun(kii);	// 太陽黄経
 
 				// 15度刻みにし，その分の値のみ返却
-				double Sun1_ = ((int)Math.Floor(Sun2 / 15)) * 15;
+				double Sun1_ = ((int)Math.Floor(Sun1 / 15)) * 15;
 				// The longitude at the start of jd and at the start of jd+1 are each floored to 15
 				// degrees. They differ only when a term begins during jd.
-				double Sun2_ = ((int)Math.Floor(Sun1 / 15)) * 15;
+				double Sun2_ = ((int)Math.Floor(Sun2 / 15)) * 15;
 				if (Sun1_ == Sun2_)
 					return 999;
 				// Returns the term reached by the end of the day (0 = 春分, 315 = 立春). 999 means no
 				// term boundary falls on that day.
-				ok = (int)Sun2_;
-				return ok;
+				return (int)Sun2_;
 			}
 			catch (System.Exception e) {
 				Console.WriteLine("[例外発生]");
@@ -1018,10 +1012,8 @@ namespace Calendar {
 		// 六曜の算出
 		private int calc_rokuyo(int oc_month, int oc_day) {
 			try {
-				int ok;	// 六曜番号
 				// Example: month 1 day 1 gives 2, 先勝. Any sum gives 0 to 5, within ary_rokuyo.
-				ok = (oc_month + oc_day) % 6;
-				return ok;
+				return (oc_month + oc_day) % 6;
 			}
 			// エラー
 			catch (System.Exception e) {
