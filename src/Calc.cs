@@ -405,7 +405,7 @@ namespace Calendar {
 				// 月齢
 				dbl_moon_age = get_moon_age_noon(dbl_jd);
 
-				// 旧暦情報を求める oc_arrary[0]年,[1]閏月, [2]月,[3]日
+				// 旧暦情報を求める oc_array[0]年,[1]閏月, [2]月,[3]日
 				int_oc = calc_oc(dbl_jd);
 				// 月と日から六曜を求め,六曜文字をセット
 				str_rokuyo = ary_rokuyo[calc_rokuyo(int_oc[2], int_oc[3])];
@@ -880,54 +880,53 @@ namespace Calendar {
 		private int[] calc_oc(double jd) {
 			try {
 				int chk_moon = 0;
-				double temp_moon_d, bbb;
-				double jd1 = jd;
+				double temp_moon_d;
 				double[,] chu_info = new double[3 + 1, 1 + 1];	//[n,0]中気のjd,[n,1]中気の黄経角度
 				double[] saku_info = new double[4 + 1];	//各月の朔のjd
 
 				int[,] moon_info = new int[4 + 1, 1 + 1];	//[n,0]旧暦月,[n,1]閏月フラグ
 
-				double[] chu_info_jd = new double[4 + 1];
+				double[] saku_day = new double[4 + 1];
 
-				int[] chu_info2 = new int[3 + 1];
+				int[] oc_array = new int[3 + 1];
 
-				int kins, kino;
+				int ii, saku_found, month_idx;
 				int kitei_saku;
 				// 旧暦スタートの前月を求める１
-				chu_info[0, 0] = calc_last_nibun_chu(jd1, 90)[0];
-				chu_info[0, 1] = calc_last_nibun_chu(jd1, 90)[1];
-				for (bbb = 1; bbb < 4; bbb++)
+				chu_info[0, 0] = calc_last_nibun_chu(jd, 90)[0];
+				chu_info[0, 1] = calc_last_nibun_chu(jd, 90)[1];
+				for (ii = 1; ii < 4; ii++)
 				{
 					//前の中気から32日後の直近の中気のユリウス日
-					chu_info[(int)bbb, 0] = calc_last_nibun_chu(chu_info[(int)bbb - 1, 0] + 32, 30)[0];
+					chu_info[ii, 0] = calc_last_nibun_chu(chu_info[ii - 1, 0] + 32, 30)[0];
 					//前の中気から32日後の直近の中気の黄経角度
-					chu_info[(int)bbb, 1] = calc_last_nibun_chu(chu_info[(int)bbb - 1, 0] + 32, 30)[1];
+					chu_info[ii, 1] = calc_last_nibun_chu(chu_info[ii - 1, 0] + 32, 30)[1];
 				}
 
 				//最初の中気の直前の朔を計算する。
 				saku_info[0] = calc_saku(chu_info[0, 0]);
-				for (bbb = 1; bbb < 5; bbb++) {
-					temp_moon_d = saku_info[(int)bbb - 1];
+				for (ii = 1; ii < 5; ii++) {
+					temp_moon_d = saku_info[ii - 1];
 					//30日進めて次の朔を求める
 					temp_moon_d += 30;
 					// A lunation is about 29.5 days, so 30 days past a new moon lands in the next
 					// lunation.
-					saku_info[(int)bbb] = calc_saku(temp_moon_d);
+					saku_info[ii] = calc_saku(temp_moon_d);
 					// 前の朔との間隔が26日以下の場合は補正する。
-					if (Math.Abs(Math.Floor(saku_info[(int)bbb - 1]) - Math.Floor(saku_info[(int)bbb])) <= 26) {
-						saku_info[(int)bbb] = calc_saku(saku_info[(int)bbb - 1] + 35);
+					if (Math.Abs(Math.Floor(saku_info[ii - 1]) - Math.Floor(saku_info[ii])) <= 26) {
+						saku_info[ii] = calc_saku(saku_info[ii - 1] + 35);
 					}
 				}
 				// 最初の中気が朔の範囲に収まるようにずらす
 				if (Math.Floor(saku_info[1]) <= Math.Floor(chu_info[0, 0])) {
-					for (bbb = 0; bbb < 4; bbb++) {
-						saku_info[(int)bbb] = saku_info[(int)bbb + 1];
+					for (ii = 0; ii < 4; ii++) {
+						saku_info[ii] = saku_info[ii + 1];
 					}
 					saku_info[4] = calc_saku(saku_info[3] + 35);
 				}
 				else if (Math.Floor(saku_info[0]) > Math.Floor(chu_info[0, 0])) {
-					for (bbb = 4; bbb > 0; bbb--) {
-						saku_info[(int)bbb] = saku_info[(int)bbb - 1];
+					for (ii = 4; ii > 0; ii--) {
+						saku_info[ii] = saku_info[ii - 1];
 					}
 					saku_info[0] = calc_saku(saku_info[0] - 27);
 				}//-------
@@ -944,68 +943,68 @@ namespace Calendar {
 				if (moon_info[0, 1] > 12) {
 					moon_info[0, 0] -= 12;
 				}
-				chu_info_jd[0] = Math.Floor(saku_info[0]);
+				saku_day[0] = Math.Floor(saku_info[0]);
 				moon_info[0, 1] = 0;
-				for (bbb = 1; bbb < 5; bbb++) {
-					if (chk_moon == 1 && bbb != 1) {
+				for (ii = 1; ii < 5; ii++) {
+					if (chk_moon == 1 && ii != 1) {
 						//中気を含まない月を閏月とする
-						if (Math.Floor(chu_info[(int)bbb - 1, 0]) <= Math.Floor(saku_info[(int)bbb - 1]) ||
-							Math.Floor(chu_info[(int)bbb - 1, 0]) >= Math.Floor(saku_info[(int)bbb])) {
+						if (Math.Floor(chu_info[ii - 1, 0]) <= Math.Floor(saku_info[ii - 1]) ||
+							Math.Floor(chu_info[ii - 1, 0]) >= Math.Floor(saku_info[ii])) {
 							// A month without a middle term repeats the previous month's number
-							// and gets flag 1. The loop skips bbb == 1 and clears chk_moon, so at
+							// and gets flag 1. The loop skips ii == 1 and clears chk_moon, so at
 							// most one month is marked.
-							moon_info[(int)bbb - 1, 0] = moon_info[(int)bbb - 2, 0];
-							moon_info[(int)bbb - 1, 1] = 1;
-							chu_info_jd[(int)bbb - 1] = Math.Floor(saku_info[(int)bbb - 1]);
+							moon_info[ii - 1, 0] = moon_info[ii - 2, 0];
+							moon_info[ii - 1, 1] = 1;
+							saku_day[ii - 1] = Math.Floor(saku_info[ii - 1]);
 							chk_moon = 0;
 						}
 					}
-					moon_info[(int)bbb, 0] = moon_info[(int)bbb - 1, 0] + 1;
-					if (moon_info[(int)bbb, 0] > 12) {
-						moon_info[(int)bbb, 0] -= 12;
+					moon_info[ii, 0] = moon_info[ii - 1, 0] + 1;
+					if (moon_info[ii, 0] > 12) {
+						moon_info[ii, 0] -= 12;
 					}
-					chu_info_jd[(int)bbb] = Math.Floor(saku_info[(int)bbb]);
-					moon_info[(int)bbb, 1] = 0;
+					saku_day[ii] = Math.Floor(saku_info[ii]);
+					moon_info[ii, 1] = 0;
 				}
-				kins = 0;
-				kino = 0;
+				saku_found = 0;
+				month_idx = 0;
 				for (kitei_saku = 0; kitei_saku < 5; kitei_saku++) {
-					kino = kitei_saku;
-					// Finds the first new moon after jd (kins 1) or on jd (kins 2). kins 0 means
-					// jd lies after the last new moon.
-					if (Math.Floor(jd1) < Math.Floor(chu_info_jd[kitei_saku])) {
-						kins = 1;
+					month_idx = kitei_saku;
+					// Finds the first new moon after jd (saku_found 1) or on jd (saku_found 2).
+					// saku_found 0 means jd lies after the last new moon.
+					if (Math.Floor(jd) < Math.Floor(saku_day[kitei_saku])) {
+						saku_found = 1;
 						break;
 					}
-					else if (Math.Floor(jd1) == Math.Floor(chu_info_jd[kitei_saku])) {
-						kins = 2;
+					else if (Math.Floor(jd) == Math.Floor(saku_day[kitei_saku])) {
+						saku_found = 2;
 						break;
 					}
 				}
 				//前月末日付け
-				if (kins == 0 || kins == 1) {
+				if (saku_found == 0 || saku_found == 1) {
 					//該当日の朔の翌月をセットしてるから-1
-					kino--;
+					month_idx--;
 				}
 				//---------
-				chu_info2[1] = (int)moon_info[kino, 1];				//閏月か？
-				chu_info2[2] = (int)moon_info[kino, 0];				//旧暦月
+				oc_array[1] = moon_info[month_idx, 1];				//閏月か？
+				oc_array[2] = moon_info[month_idx, 0];				//旧暦月
 																	//当日（jd）から成立した朔のjdを引いて日を求める
-				chu_info2[3] = (int)Math.Floor(jd1) - (int)Math.Floor(chu_info_jd[kino]) + 1;
+				oc_array[3] = (int)Math.Floor(jd) - (int)Math.Floor(saku_day[month_idx]) + 1;
 				//jd年算出
-				chu_info2[0] = jd_to_ymdt(jd1)[0];
+				oc_array[0] = jd_to_ymdt(jd)[0];
 														//年判定
-				if (chu_info2[2] > 9 && chu_info2[2] > jd_to_ymdt(jd1)[1]) {
-					chu_info2[0]--;
+				if (oc_array[2] > 9 && oc_array[2] > jd_to_ymdt(jd)[1]) {
+					oc_array[0]--;
 				}
 
-				return chu_info2;
+				return oc_array;
 			}
 			catch (System.Exception e) {
 				Console.WriteLine("[例外発生]");
 				Console.WriteLine(e.StackTrace); Console.WriteLine(e.Message);
-				int[] chu_info2 = new int[3 + 1];
-				return chu_info2;
+				int[] oc_array = new int[3 + 1];
+				return oc_array;
 			}
 		}
 		//---
