@@ -389,11 +389,11 @@ namespace Calendar {
 				double temp = Math.Floor(dbl_jd);	// 日
 				// Fraction of the day. Separating it keeps the small offset precise next to the
 				// large day count.
-				double iii = dbl_jd - temp;		// 日中
+				double time = dbl_jd - temp;		// 日中
 				// 日本標準時から世界時へ,9時間(0.375日)を引く
-				iii -= 0.375;
+				time -= 0.375;
 				// 2000年からのユリウス世紀数(36525日=1世紀)
-				double n = (iii + 0.5) / 36525;
+				double n = (time + 0.5) / 36525;
 				// The result is in Julian centuries from J2000.0. Example: 2451544 with fraction 0
 				// gives (0.125 - 1) / 36525, i.e. 0.875 days before J2000.0, which is 15:00 UT on
 				// 31 Dec, local midnight.
@@ -1280,15 +1280,15 @@ namespace Calendar {
 				while (Math.Abs(temp_cof1 + temp_cof2) > 1.0 / 86400) {
 					double ee = ((temptime2 + 0.5) / 36525) + ((jd_ - 2451545) / 36525);	// 引数：2000年から経過したユリウス世紀数
 
-					double kougenM_f = get_longitude_sun(ee);	// 太陽黄経
+					double kouS = get_longitude_sun(ee);	// 太陽黄経
 					double kouM = get_longitude_moon(ee);	// 月黄経
 
-					double deltaM = kouM - kougenM_f;	// 月と太陽の黄経差
+					double deltaM = kouM - kouS;	// 月と太陽の黄経差
 					// 360度環状で差分計算しているため,補正する。
 					if (saku_loopcnt == 1 && deltaM < 0) {
 						deltaM = normalize_angle(deltaM);
 					}
-					else if (kougenM_f >= 0 && kougenM_f <= 20 && kouM >= 300) {
+					else if (kouS >= 0 && kouS <= 20 && kouM >= 300) {
 						deltaM = normalize_angle(deltaM);
 						deltaM = 360 - deltaM;
 					}
